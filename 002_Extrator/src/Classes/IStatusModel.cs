@@ -1,0 +1,6 @@
+namespace Extrator.Classes
+{
+    public interface IStatusModel
+    {
+    }
+}

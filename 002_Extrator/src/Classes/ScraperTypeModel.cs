@@ -1,0 +1,6 @@
+namespace Extrator.Classes
+{
+    public enum ScraperTypeModel
+    {
+    }
+}
