@@ -100,6 +100,7 @@ namespace Extrator
             }
             catch (Exception)
             {
+                // As in frmSettings.Login(), a failed login counts as no login.
             }
 
             if (InstaPhoneProcessor.InstagramLogins.Count < 1)
