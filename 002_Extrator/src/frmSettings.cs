@@ -264,15 +264,15 @@ namespace Extrator
         }
 
         /// <summary>
-        /// Waits synchronously for Login(). It shows CONECTADO only when a held login reports
-        /// IsUserAuthenticated, and DESCONECTADO otherwise.
+        /// Awaits Login(), so the UI thread stays free for the login to finish. It shows CONECTADO
+        /// only when a held login reports IsUserAuthenticated, and DESCONECTADO otherwise.
         /// </summary>
-        private void atualizarLabel()
+        private async void atualizarLabel()
         {
             label2.Visible = false;
             label7.Visible = false;
 
-            if (this.Login().Result)
+            if (await this.Login())
             {
                 if (InstaPhoneProcessor.InstagramLogins.Count(l => l.InstaApi.IsUserAuthenticated) > 0)
                 {

@@ -64,6 +64,10 @@ namespace Extrator.Classes
         public event EventHandler UsernameListGetInfo;
         public event EventHandler Finished;
         public event EventHandler FinishedSearch;
+        // Stop and both ends of Start (or of StartList) reach the same event; only the first call
+        // raises it.
+        private bool finalizado;
+        private bool buscaFinalizada;
 
         public bool CheckStop()
         {
@@ -72,8 +76,8 @@ namespace Extrator.Classes
         public void Stop()
         {
             CancellationTokenSource.Cancel();
-            // Start's finally also raises Finished, so handlers must cope with being called more
-            // than once.
+            // Start's finally calls OnFinished again, which then raises nothing, so Finished
+            // reaches the handlers once.
             OnFinished(); // event handler called after the scraping stopped, in normal situation this event is called in the end of the "Start" function
         }
         public void WriteToLog(string msg)
@@ -329,7 +333,7 @@ namespace Extrator.Classes
                 }
 
 
-                // Raised again by the finally, so a normal run fires Finished twice.
+                // The finally's call then raises nothing, so a normal run fires Finished once.
                 OnFinished();
                 WriteToLog("Extrator finalizado!");
 
@@ -395,17 +399,21 @@ namespace Extrator.Classes
             }
             finally
             {
-                // Also raised after the try body, so FinishedSearch normally fires twice.
+                // After the try body's call this raises nothing, so FinishedSearch fires once.
                 OnFinishedSearch();
             }
         }
 
         protected virtual void OnFinished()
         {
+            if (finalizado) return;
+            finalizado = true;
             Finished?.Invoke(this, EventArgs.Empty);
         }
         protected virtual void OnFinishedSearch()
         {
+            if (buscaFinalizada) return;
+            buscaFinalizada = true;
             FinishedSearch?.Invoke(this, EventArgs.Empty);
         }
     }
