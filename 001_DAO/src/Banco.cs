@@ -14,11 +14,11 @@ namespace DAO
         {
             if (!File.Exists(nomebanco))
             {
+                SQLiteConnection con = new SQLiteConnection(conexao);
                 try
                 {
                     SQLiteConnection.CreateFile(nomebanco);
 
-                    SQLiteConnection con = new SQLiteConnection(conexao);
                     con.Open();
                     StringBuilder builder = new StringBuilder();
                     builder.Append("CREATE TABLE IF NOT EXISTS LOGIN ([ID] INTEGER PRIMARY KEY AUTOINCREMENT, ");
@@ -52,6 +52,7 @@ namespace DAO
                 }
                 catch
                 {
+                    con.Close();
                     return false;
                 }
             }

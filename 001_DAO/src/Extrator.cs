@@ -19,9 +19,9 @@ namespace DAO
         /// <returns></returns>
         public static bool criarTabelaExtratorConfig()
         {
+            SQLiteConnection con = new SQLiteConnection(conexao);
             try
             {
-                SQLiteConnection con = new SQLiteConnection(conexao);
                 if (con.State == ConnectionState.Closed)
                 {
                     con.Open();
@@ -51,6 +51,7 @@ namespace DAO
             }
             catch
             {
+                con.Close();
                 return false;
             }
         }
@@ -60,9 +61,9 @@ namespace DAO
         /// </summary>
         public static bool criarTabelaExtratorLista()
         {
+            SQLiteConnection con = new SQLiteConnection(conexao);
             try
             {
-                SQLiteConnection con = new SQLiteConnection(conexao);
                 if (con.State == ConnectionState.Closed)
                 {
                     con.Open();
@@ -86,6 +87,7 @@ namespace DAO
             }
             catch
             {
+                con.Close();
                 return false;
             }
         }
@@ -95,9 +97,9 @@ namespace DAO
         /// </summary>
         public static bool criarTabelaExtratorLeads()
         {
+            SQLiteConnection con = new SQLiteConnection(conexao);
             try
             {
-                SQLiteConnection con = new SQLiteConnection(conexao);
                 if (con.State == ConnectionState.Closed)
                 {
                     con.Open();
@@ -144,6 +146,7 @@ namespace DAO
             }
             catch
             {
+                con.Close();
                 return false;
             }
         }
@@ -153,9 +156,9 @@ namespace DAO
         /// <returns></returns>
         public static bool dropTabelaExtratorLeads()
         {
+            SQLiteConnection con = new SQLiteConnection(conexao);
             try
             {
-                SQLiteConnection con = new SQLiteConnection(conexao);
                 if (con.State == ConnectionState.Closed)
                 {
                     con.Open();
@@ -177,6 +180,7 @@ namespace DAO
             }
             catch
             {
+                con.Close();
                 return false;
             }
         }
@@ -185,9 +189,9 @@ namespace DAO
         /// </summary>
         public static bool dropTabelaExtratorConfig()
         {
+            SQLiteConnection con = new SQLiteConnection(conexao);
             try
             {
-                SQLiteConnection con = new SQLiteConnection(conexao);
                 if (con.State == ConnectionState.Closed)
                 {
                     con.Open();
@@ -209,6 +213,7 @@ namespace DAO
             }
             catch
             {
+                con.Close();
                 return false;
             }
         }
@@ -263,6 +268,7 @@ namespace DAO
             {
                 SQLiteDataReader leitor = sqlClienteBuscar.ExecuteReader();
                 dtCliente.Load(leitor);
+                sqlClienteBuscar.Dispose();
 
                 
 
@@ -382,6 +388,7 @@ namespace DAO
             {
                 SQLiteDataReader leitor = sqlClienteBuscar.ExecuteReader();
                 dtCliente.Load(leitor);
+                sqlClienteBuscar.Dispose();
 
 
 
@@ -456,6 +463,7 @@ namespace DAO
             {
                 SQLiteDataReader leitor = sqlClienteBuscar.ExecuteReader();
                 dtCliente.Load(leitor);
+                sqlClienteBuscar.Dispose();
 
                 //CASO O TOTAL DE LINHAS SEJA IGUAL A 0 FAZ UM INSERT, CASO CONTRÁRIO FAZ UM UPDATE
                 if (dtCliente.Rows.Count == 0)
@@ -504,9 +512,9 @@ namespace DAO
         /// </summary>
         public static DataTable buscarListas()
         {
+            SQLiteConnection con = new SQLiteConnection(conexao);
             try
             {
-                SQLiteConnection con = new SQLiteConnection(conexao);
                 if (con.State == ConnectionState.Closed)
                 {
                     con.Open();
@@ -528,6 +536,7 @@ namespace DAO
             }
             catch (Exception)
             {
+                con.Close();
                 return new DataTable();
             }
         }
@@ -537,9 +546,9 @@ namespace DAO
         /// </summary>
         public static DataTable buscarListasPorNome(string nome)
         {
+            SQLiteConnection con = new SQLiteConnection(conexao);
             try
             {
-                SQLiteConnection con = new SQLiteConnection(conexao);
                 if (con.State == ConnectionState.Closed)
                 {
                     con.Open();
@@ -562,6 +571,7 @@ namespace DAO
             }
             catch (Exception)
             {
+                con.Close();
                 return new DataTable();
             }
         }
@@ -571,6 +581,7 @@ namespace DAO
         /// </summary>
         public static DataTable buscarLeads(string lista, bool email, bool telefone, string business)
         {
+            SQLiteConnection con = new SQLiteConnection(conexao);
             try
             {
 
@@ -604,7 +615,6 @@ namespace DAO
                     businessStr = " AND IsBusiness = 'True' ";
                 }
                 
-                SQLiteConnection con = new SQLiteConnection(conexao);
                 if (con.State == ConnectionState.Closed)
                 {
                     con.Open();
@@ -632,6 +642,7 @@ namespace DAO
             }
             catch (Exception)
             {
+                con.Close();
                 // An error gives an empty table, which looks the same as a filter with no matches.
                 return new DataTable();
             }
@@ -642,10 +653,10 @@ namespace DAO
         /// </summary>
         public static DataTable buscarLeadsUID(string UID)
         {
+            SQLiteConnection con = new SQLiteConnection(conexao);
             try
             {
 
-                SQLiteConnection con = new SQLiteConnection(conexao);
                 if (con.State == ConnectionState.Closed)
                 {
                     con.Open();
@@ -668,6 +679,7 @@ namespace DAO
             }
             catch (Exception)
             {
+                con.Close();
                 return new DataTable();
             }
         }
@@ -678,9 +690,9 @@ namespace DAO
         public static string buscarBioUID(string UID)
         {
             string retorno = "";
+            SQLiteConnection con = new SQLiteConnection(conexao);
             try
             {
-                SQLiteConnection con = new SQLiteConnection(conexao);
                 if (con.State == ConnectionState.Closed)
                 {
                     con.Open();
@@ -692,9 +704,9 @@ namespace DAO
 
                 while (leitor.Read())
                 {
-                    // A NULL Biography makes the cast throw. The catch then returns whatever was
-                    // read before, which is "" when this is the first row.
-                    retorno = (string)leitor["Biography"];
+                    // A NULL Biography reads as "", so the reader still runs to its end and
+                    // releases its lock on the database.
+                    retorno = leitor["Biography"].ToString();
                 }
 
                 con.Close();
@@ -707,6 +719,7 @@ namespace DAO
             }
             catch (Exception)
             {
+                con.Close();
                 return retorno;
             }
         }
@@ -717,9 +730,9 @@ namespace DAO
         public static string buscarListaNome(string id)
         {
             string retorno = "";
+            SQLiteConnection con = new SQLiteConnection(conexao);
             try
             {
-                SQLiteConnection con = new SQLiteConnection(conexao);
                 if (con.State == ConnectionState.Closed)
                 {
                     con.Open();
@@ -744,6 +757,7 @@ namespace DAO
             }
             catch (Exception)
             {
+                con.Close();
                 return retorno;
             }
         }
@@ -753,9 +767,9 @@ namespace DAO
         /// </summary>
         public static DataTable buscarNextMaxId(string username, string type, string total)
         {
+            SQLiteConnection con = new SQLiteConnection(conexao);
             try
             {
-                SQLiteConnection con = new SQLiteConnection(conexao);
                 if (con.State == ConnectionState.Closed)
                 {
                     con.Open();
@@ -780,6 +794,7 @@ namespace DAO
             }
             catch (Exception)
             {
+                con.Close();
                 return new DataTable();
             }
         }

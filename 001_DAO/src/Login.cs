@@ -11,9 +11,9 @@ namespace DAO
 
         public static bool criarTabelaLogin()
         {
+            SQLiteConnection con = new SQLiteConnection(conexao);
             try
             {
-                SQLiteConnection con = new SQLiteConnection(conexao);
                 if (con.State == ConnectionState.Closed)
                 {
                     con.Open();
@@ -33,15 +33,16 @@ namespace DAO
             }
             catch
             {
+                con.Close();
                 return false;
             }
         }
 
         public static DataTable buscarLogin(string origem)
         {
+            SQLiteConnection con = new SQLiteConnection(conexao);
             try
             {
-                SQLiteConnection con = new SQLiteConnection(conexao);
                 if (con.State == ConnectionState.Closed)
                 {
                     con.Open();
@@ -59,6 +60,7 @@ namespace DAO
             }
             catch
             {
+                con.Close();
                 DataTable dt = new DataTable();
                 return dt;
             }
@@ -66,9 +68,9 @@ namespace DAO
 
         public static bool limparLogin(string origem)
         {
+            SQLiteConnection con = new SQLiteConnection(conexao);
             try
             {
-                SQLiteConnection con = new SQLiteConnection(conexao);
                 if (con.State == ConnectionState.Closed)
                 {
                     con.Open();
@@ -84,6 +86,7 @@ namespace DAO
             }
             catch
             {
+                con.Close();
                 return false;
             }
         }
@@ -102,6 +105,7 @@ namespace DAO
             {
                 SQLiteDataReader dr = sql.ExecuteReader();
                 dt.Load(dr);
+                sql.Dispose();
                 if (dt.Rows.Count == 0)
                 {
                     SQLiteCommand sql2 = new SQLiteCommand("INSERT INTO LOGIN (ORIGEM, EMAIL, SENHA) VALUES (@ORIGEM, @EMAIL, @SENHA)", con);
