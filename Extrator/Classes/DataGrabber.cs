@@ -151,7 +151,7 @@ namespace Extrator.Classes
                             // A cancelled delay throws and is swallowed here, so the CheckStop
                             // below is what actually ends the wait early.
                             await Task.Delay(180 * 1000, CancellationTokenSource.Token);
-                        } catch (TaskCanceledException tex) { }
+                        } catch (TaskCanceledException) { }
 
                         if (CheckStop()) return null;
 
@@ -191,7 +191,7 @@ namespace Extrator.Classes
                     try
                     {
                         await Task.Delay(180 * 1000, CancellationTokenSource.Token);
-                    } catch (TaskCanceledException cex) { }
+                    } catch (TaskCanceledException) { }
 
                     if (CheckStop()) return null;
 
@@ -316,13 +316,13 @@ namespace Extrator.Classes
                                 // Random.Next excludes the upper bound: DelayMin 5 and DelayMax 10
                                 // give 5 to 9 seconds. If DelayMin exceeds DelayMax, Next throws,
                                 // and the per-username catch logs an error for that name.
-                                int num = new Random().Next(Parameters.DelayMin, Parameters.DelayMax);
-                                WriteToLog("Pausado por " + num.ToString() + " segundos.");
+                                int delay = new Random().Next(Parameters.DelayMin, Parameters.DelayMax);
+                                WriteToLog("Pausado por " + delay.ToString() + " segundos.");
                                 // The pause happens only after a profile was returned. Not-found
                                 // and failed names move straight on to the next one.
-                                await Task.Delay(num * 1000, CancellationTokenSource.Token);
+                                await Task.Delay(delay * 1000, CancellationTokenSource.Token);
                             }
-                            catch (TaskCanceledException tex) { }
+                            catch (TaskCanceledException) { }
                         }
 
                     }
@@ -378,11 +378,11 @@ namespace Extrator.Classes
                             }
 
                             // Here the pause runs whether or not a list was returned.
-                            int num = new Random().Next(Parameters.DelayMin, Parameters.DelayMax);
-                            WriteToLog("Pausado por " + num.ToString() + " segundos.");
-                            await Task.Delay(num * 1000, CancellationTokenSource.Token);
+                            int delay = new Random().Next(Parameters.DelayMin, Parameters.DelayMax);
+                            WriteToLog("Pausado por " + delay.ToString() + " segundos.");
+                            await Task.Delay(delay * 1000, CancellationTokenSource.Token);
                         }
-                        catch (TaskCanceledException tex) { }
+                        catch (TaskCanceledException) { }
                        
                     }
                 }
