@@ -20,7 +20,7 @@ namespace Extrator
         private bool _isSuccess = false;
         private InstagramLogin login;
         private InstaPhoneProcessor InstaPhoneProcessor;
-        private IContainer components;
+        private IContainer components = null;
         private Panel panel2;
         private PictureBox pictureBox1;
         private PictureBox pictureBox3;
@@ -32,8 +32,8 @@ namespace Extrator
         private NumericUpDown numMax;
         private Label label3;
         private NumericUpDown numMin;
-        private Button btnClearResult;
-        private Button btnExportResult;
+        private Button btnCancelar;
+        private Button btnGravar;
         private Label label6;
         private Label label5;
         private Button button1;
@@ -292,7 +292,7 @@ namespace Extrator
             }
         }
 
-        private void BtnExportResult_Click(object sender, EventArgs e)
+        private void BtnGravar_Click(object sender, EventArgs e)
         {
             Settings.Save();
             Close();
@@ -302,7 +302,7 @@ namespace Extrator
         /// Closes without saving here. Interval changes and a successful login were already saved
         /// when they happened.
         /// </summary>
-        private void BtnClearResult_Click(object sender, EventArgs e)
+        private void BtnCancelar_Click(object sender, EventArgs e)
         {
             Close();
         }
@@ -351,8 +351,8 @@ namespace Extrator
             this.pictureBox3 = new PictureBox();
             this.label1 = new Label();
             this.panel1 = new Panel();
-            this.btnClearResult = new Button();
-            this.btnExportResult = new Button();
+            this.btnCancelar = new Button();
+            this.btnGravar = new Button();
             this.groupBox2 = new GroupBox();
             this.gbchallengeRequired = new GroupBox();
             this.button3 = new Button();
@@ -437,8 +437,8 @@ namespace Extrator
             // 
             this.panel1.BackColor = Color.FromArgb(((int)(((byte)(34)))), ((int)(((byte)(36)))), ((int)(((byte)(49)))));
             this.panel1.BorderStyle = BorderStyle.FixedSingle;
-            this.panel1.Controls.Add(this.btnClearResult);
-            this.panel1.Controls.Add(this.btnExportResult);
+            this.panel1.Controls.Add(this.btnCancelar);
+            this.panel1.Controls.Add(this.btnGravar);
             this.panel1.Controls.Add(this.groupBox2);
             this.panel1.Controls.Add(this.groupBox1);
             this.panel1.Dock = DockStyle.Bottom;
@@ -447,49 +447,49 @@ namespace Extrator
             this.panel1.Size = new Size(694, 310);
             this.panel1.TabIndex = 2;
             // 
-            // btnClearResult
+            // btnCancelar
             // 
-            this.btnClearResult.BackColor = Color.White;
-            this.btnClearResult.BackgroundImageLayout = ImageLayout.Center;
-            this.btnClearResult.Cursor = Cursors.Hand;
-            this.btnClearResult.FlatAppearance.BorderColor = Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(127)))), ((int)(((byte)(127)))));
-            this.btnClearResult.FlatStyle = FlatStyle.Flat;
-            this.btnClearResult.Font = new Font("Arial", 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
-            this.btnClearResult.ForeColor = Color.Black;
-            this.btnClearResult.Image = Extrator.Properties.Resources.icons8_broom_24;
-            this.btnClearResult.ImageAlign = ContentAlignment.MiddleLeft;
-            this.btnClearResult.Location = new Point(571, 276);
-            this.btnClearResult.Name = "btnClearResult";
-            this.btnClearResult.Size = new Size(118, 28);
-            this.btnClearResult.TabIndex = 100;
-            this.btnClearResult.TabStop = false;
-            this.btnClearResult.Text = "Cancelar";
-            this.btnClearResult.TextAlign = ContentAlignment.MiddleRight;
-            this.btnClearResult.UseMnemonic = false;
-            this.btnClearResult.UseVisualStyleBackColor = false;
-            this.btnClearResult.Click += new EventHandler(this.BtnClearResult_Click);
+            this.btnCancelar.BackColor = Color.White;
+            this.btnCancelar.BackgroundImageLayout = ImageLayout.Center;
+            this.btnCancelar.Cursor = Cursors.Hand;
+            this.btnCancelar.FlatAppearance.BorderColor = Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(127)))), ((int)(((byte)(127)))));
+            this.btnCancelar.FlatStyle = FlatStyle.Flat;
+            this.btnCancelar.Font = new Font("Arial", 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.btnCancelar.ForeColor = Color.Black;
+            this.btnCancelar.Image = Extrator.Properties.Resources.icons8_broom_24;
+            this.btnCancelar.ImageAlign = ContentAlignment.MiddleLeft;
+            this.btnCancelar.Location = new Point(571, 276);
+            this.btnCancelar.Name = "btnCancelar";
+            this.btnCancelar.Size = new Size(118, 28);
+            this.btnCancelar.TabIndex = 100;
+            this.btnCancelar.TabStop = false;
+            this.btnCancelar.Text = "Cancelar";
+            this.btnCancelar.TextAlign = ContentAlignment.MiddleRight;
+            this.btnCancelar.UseMnemonic = false;
+            this.btnCancelar.UseVisualStyleBackColor = false;
+            this.btnCancelar.Click += new EventHandler(this.BtnCancelar_Click);
             // 
-            // btnExportResult
+            // btnGravar
             // 
-            this.btnExportResult.BackColor = Color.White;
-            this.btnExportResult.BackgroundImageLayout = ImageLayout.Center;
-            this.btnExportResult.Cursor = Cursors.Hand;
-            this.btnExportResult.FlatAppearance.BorderColor = Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(127)))), ((int)(((byte)(127)))));
-            this.btnExportResult.FlatStyle = FlatStyle.Flat;
-            this.btnExportResult.Font = new Font("Arial", 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
-            this.btnExportResult.ForeColor = Color.Black;
-            this.btnExportResult.Image = Extrator.Properties.Resources.icons8_save_24;
-            this.btnExportResult.ImageAlign = ContentAlignment.MiddleLeft;
-            this.btnExportResult.Location = new Point(447, 276);
-            this.btnExportResult.Name = "btnExportResult";
-            this.btnExportResult.Size = new Size(118, 28);
-            this.btnExportResult.TabIndex = 99;
-            this.btnExportResult.TabStop = false;
-            this.btnExportResult.Text = "Gravar";
-            this.btnExportResult.TextAlign = ContentAlignment.MiddleRight;
-            this.btnExportResult.UseMnemonic = false;
-            this.btnExportResult.UseVisualStyleBackColor = false;
-            this.btnExportResult.Click += new EventHandler(this.BtnExportResult_Click);
+            this.btnGravar.BackColor = Color.White;
+            this.btnGravar.BackgroundImageLayout = ImageLayout.Center;
+            this.btnGravar.Cursor = Cursors.Hand;
+            this.btnGravar.FlatAppearance.BorderColor = Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(127)))), ((int)(((byte)(127)))));
+            this.btnGravar.FlatStyle = FlatStyle.Flat;
+            this.btnGravar.Font = new Font("Arial", 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.btnGravar.ForeColor = Color.Black;
+            this.btnGravar.Image = Extrator.Properties.Resources.icons8_save_24;
+            this.btnGravar.ImageAlign = ContentAlignment.MiddleLeft;
+            this.btnGravar.Location = new Point(447, 276);
+            this.btnGravar.Name = "btnGravar";
+            this.btnGravar.Size = new Size(118, 28);
+            this.btnGravar.TabIndex = 99;
+            this.btnGravar.TabStop = false;
+            this.btnGravar.Text = "Gravar";
+            this.btnGravar.TextAlign = ContentAlignment.MiddleRight;
+            this.btnGravar.UseMnemonic = false;
+            this.btnGravar.UseVisualStyleBackColor = false;
+            this.btnGravar.Click += new EventHandler(this.BtnGravar_Click);
             // 
             // groupBox2
             // 
