@@ -21,7 +21,7 @@ namespace Extrator
             if (type == "error")
             {
                 lblTitulo.Text = "Erro";
-                lblTitulo.ForeColor = Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(128)))), ((int)(((byte)(128)))));
+                lblTitulo.ForeColor = Color.FromArgb(255, 128, 128);
             }
             else if (type == "warning")
             {

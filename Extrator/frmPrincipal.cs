@@ -241,9 +241,9 @@ namespace Extrator
         {
             botao.BackColor = Color.White;
             botao.Cursor = Cursors.Hand;
-            botao.FlatAppearance.BorderColor = Color.FromArgb(((int)(((byte)(127)))), ((int)(((byte)(127)))), ((int)(((byte)(127)))));
+            botao.FlatAppearance.BorderColor = Color.FromArgb(127, 127, 127);
             botao.FlatStyle = FlatStyle.Flat;
-            botao.Font = new Font("Arial", 9F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            botao.Font = new Font("Arial", 9F, FontStyle.Bold, GraphicsUnit.Point, 0);
             botao.ForeColor = Color.Black;
             botao.Location = local;
             botao.Name = nome;
